@@ -8,6 +8,7 @@ using NHibernate;
 using NHibernate.Cfg;
 using NHibernate.Criterion;
 using System.Collections;
+using Configuration = NHibernate.Cfg.Configuration;
 
 namespace DAL.Persistence
 {
