@@ -44,9 +44,8 @@ namespace DAL.Entity.SDI
             UsuarioResp compareItem = obj as UsuarioResp;
             if (compareItem == null)
                 return false;
-            // Equality compares hash codes, so swapped pairs such as (3,5) and (5,3), or any other
-            // colliding pairs, count as equal. Data is ignored.
-            return this.GetHashCode() == compareItem.GetHashCode();
+            // Equality compares the two ids of the key; Data is ignored.
+            return this.IdUsuarioResponsavel == compareItem.IdUsuarioResponsavel && this.IdUsuario == compareItem.IdUsuario;
         }
 
      
