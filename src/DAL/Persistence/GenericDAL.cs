@@ -103,8 +103,7 @@ namespace DAL.Persistence
 
         public object CriarComRetorno(object Dados)
         {            
-            // Unlike Criar, Transaction is not reset here, so a failure before BeginTransaction
-            // rolls back whatever transaction an earlier call left in the field.
+            Transaction = null;
             Session = Factory.OpenSession();
             try
             {
@@ -175,7 +174,7 @@ namespace DAL.Persistence
 
         public object AtualizarComRetorno(object Dados)
         {
-            // Transaction is not reset before use, the same as in CriarComRetorno.
+            Transaction = null;
             Session = Factory.OpenSession();
             try
             {
