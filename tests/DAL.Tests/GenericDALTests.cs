@@ -172,7 +172,7 @@ namespace DAL.Tests
         [Fact]
         public void Criar_DeUmaOpiComChaveExistenteFalhaEMantemAPrimeira()
         {
-            Opi opi = new Opi { Id = Marca().Substring(0, 20), Proposta = "primeira", DataAbertura = new DateTime(2024, 1, 2) };
+            Opi opi = new Opi { Id = Marca(), Proposta = "primeira", DataAbertura = new DateTime(2024, 1, 2) };
             dal.Criar(opi);
             Opi repetida = new Opi { Id = opi.Id, Proposta = "segunda", DataAbertura = new DateTime(2024, 1, 3) };
             Assert.Throws<Exception>(() => dal.Criar(repetida));
