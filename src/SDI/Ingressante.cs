@@ -30,7 +30,7 @@ namespace DAL.Entity.SDI
         /// </summary>
         char _tipo;
         char _estrangeiro;
-        int _passaportenumero;
+        string _passaportenumero;
         Nullable<DateTime> _passaportedataemissao;
         Nullable<DateTime> _passaportedatavalidade;
         /// <summary>
@@ -122,7 +122,7 @@ namespace DAL.Entity.SDI
             set { _estrangeiro = value; }
         }
 
-        public virtual int PassaporteNumero
+        public virtual string PassaporteNumero
         {
             get { return _passaportenumero; }
             set { _passaportenumero = value; }

@@ -38,9 +38,9 @@ namespace DAL.Entity.SDI
 
 
 		/// <summary>
-		/// An int keeps no leading zeros or letters, and an unset value reads as 0.
+		/// A string keeps leading zeros and letters, and an unset value stays null.
 		/// </summary>
-		public virtual int PassaporteNumero { get; set; }
+		public virtual string PassaporteNumero { get; set; }
 
 
 		/// <summary>

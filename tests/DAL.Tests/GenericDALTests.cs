@@ -194,10 +194,10 @@ namespace DAL.Tests
             Usuario usuario = new Usuario { Login = marca, Senha = "s" };
             DeclaracaoIngresso declaracao = new DeclaracaoIngresso { IdIngressante = 4, Empresa = 'C', OPI = marca, DataInicial = data, DataFinal = data.AddDays(1), Estado = 2 };
             HistoricoDI historico = new HistoricoDI { IdDeclaracaoIngresso = 5, Descricao = marca, Data = data, IdUsuario = 6 };
-            Ingressante ingressante = new Ingressante { Nome = marca, IdEmpresa = 7, CPF = "123", CTPSNumero = 8, CTPSSerie = "S", ASONumero = 9, ASODataEmissao = data, NR33Numero = 10, NR33DataValidade = data, Tipo = 'T', Estrangeiro = 'N', PassaporteNumero = 11, PathContrato = "/c" };
+            Ingressante ingressante = new Ingressante { Nome = marca, IdEmpresa = 7, CPF = "123", CTPSNumero = 8, CTPSSerie = "S", ASONumero = 9, ASODataEmissao = data, NR33Numero = 10, NR33DataValidade = data, Tipo = 'T', Estrangeiro = 'N', PassaporteNumero = "011B", PathContrato = "/c" };
             OpiUsuario opiUsuario = new OpiUsuario { IdOpi = marca, IdUsuario = numero };
             Perfil perfil = new Perfil { Descricao = marca };
-            UsuarioDadosPessoais dados = new UsuarioDadosPessoais { IdUsuario = numero, Nome = marca, Email = "d@x", IdTipoDocumento = 1, Documento = "D", IdIdioma = 2, Estrangeiro = 'S', PassaporteNumero = 12, PassaporteDataEmissao = data };
+            UsuarioDadosPessoais dados = new UsuarioDadosPessoais { IdUsuario = numero, Nome = marca, Email = "d@x", IdTipoDocumento = 1, Documento = "D", IdIdioma = 2, Estrangeiro = 'S', PassaporteNumero = "012A", PassaporteDataEmissao = data };
             UsuarioPerfil usuarioPerfil = new UsuarioPerfil { IdUsuario = numero, IdPerfil = 13 };
             UsuarioResp resp = new UsuarioResp { IdUsuarioResponsavel = numero, IdUsuario = 14, Data = data };
             object[] entidades = { empresa, idioma, opi, tipo, usuario, declaracao, historico, ingressante, opiUsuario, perfil, dados, usuarioPerfil, resp };
@@ -219,13 +219,13 @@ namespace DAL.Tests
             HistoricoDI h = (HistoricoDI)dal.ObterPorId(typeof(HistoricoDI), historico.Id);
             Assert.Equal(new object[] { 5, marca, data, 6 }, new object[] { h.IdDeclaracaoIngresso, h.Descricao, h.Data, h.IdUsuario });
             Ingressante i = (Ingressante)dal.ObterPorId(typeof(Ingressante), ingressante.Id);
-            Assert.Equal(new object[] { marca, 7, "123", 8, "S", 9, data, null, 10, null, data, 'T', 'N', 11, null, null, "/c", null },
+            Assert.Equal(new object[] { marca, 7, "123", 8, "S", 9, data, null, 10, null, data, 'T', 'N', "011B", null, null, "/c", null },
                 new object[] { i.Nome, i.IdEmpresa, i.CPF, i.CTPSNumero, i.CTPSSerie, i.ASONumero, i.ASODataEmissao, i.ASODataValidade, i.NR33Numero, i.NR33DataEmissao, i.NR33DataValidade, i.Tipo, i.Estrangeiro, i.PassaporteNumero, i.PassaporteDataEmissao, i.PassaporteDataValidade, i.PathContrato, i.PathQualificacaoCivil });
             OpiUsuario ou = (OpiUsuario)dal.ObterPorId(typeof(OpiUsuario), opiUsuario.Id);
             Assert.Equal(new object[] { marca, numero }, new object[] { ou.IdOpi, ou.IdUsuario });
             Assert.Equal(marca, ((Perfil)dal.ObterPorId(typeof(Perfil), perfil.Id)).Descricao);
             UsuarioDadosPessoais d = (UsuarioDadosPessoais)dal.ObterPorId(typeof(UsuarioDadosPessoais), numero);
-            Assert.Equal(new object[] { marca, "d@x", 1, "D", 2, 'S', 12, data, null },
+            Assert.Equal(new object[] { marca, "d@x", 1, "D", 2, 'S', "012A", data, null },
                 new object[] { d.Nome, d.Email, d.IdTipoDocumento, d.Documento, d.IdIdioma, d.Estrangeiro, d.PassaporteNumero, d.PassaporteDataEmissao, d.PassaporteDataValidade });
             UsuarioPerfil up = (UsuarioPerfil)dal.ObterPorId(typeof(UsuarioPerfil), usuarioPerfil.Id);
             Assert.Equal(new[] { numero, 13 }, new[] { up.IdUsuario, up.IdPerfil });
