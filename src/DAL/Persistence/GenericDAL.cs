@@ -334,9 +334,8 @@ namespace DAL.Persistence
                 Criteria = Session.CreateCriteria(Objeto);
                 Criteria.Add(Restrictions.Eq(Coluna1, Convert.ChangeType(Criterio1, TipoCriterio1)));
                 Criteria.Add(Restrictions.Eq(Coluna2, Convert.ChangeType(Criterio2, TipoCriterio2)));
-                // The three restrictions are combined with AND.
-                object teste = Criteria.UniqueResult();
-                return teste;
+                // The two restrictions are combined with AND.
+                return Criteria.UniqueResult();
             }
             catch (Exception e)
             {
