@@ -688,17 +688,17 @@ namespace DAL.Persistence
                 comando.Transaction = trans;
 
 
-                foreach (DataRow lstRows in tabela.Rows)
+                foreach (DataRow linha in tabela.Rows)
                 {
                     // The first column is read with ToString, so a DBNull cell becomes an empty
                     // command.
-                    comando.CommandText = lstRows.ItemArray[0].ToString();
+                    comando.CommandText = linha.ItemArray[0].ToString();
                     iresult = comando.ExecuteNonQuery();
                     // A statement that affects no rows aborts the whole batch. Statements
                     // returning -1, such as DDL or SET NOCOUNT, pass this check.
                     if (iresult == 0)
                     {
-                        throw new Exception("A linha " + lstRows[0].ToString() + " não pode ser incluída!");
+                        throw new Exception("A linha " + linha[0].ToString() + " não pode ser incluída!");
                     }
 
                 }
@@ -734,22 +734,22 @@ namespace DAL.Persistence
         /// Returns null when the query yields no rows, so callers must check for null instead of
         /// for an empty table.
         /// </summary>
-        public DataTable ExecutarQuery(string strqry2)
+        public DataTable ExecutarQuery(string strqry)
         {
             OleDbConnection conn = null;
             OleDbCommand comando = null;
             DataTable table = null;
-            string conn2;            
-            OleDbDataReader readerA;
+            string conection;            
+            OleDbDataReader reader;
             try
             {
-                if (String.IsNullOrEmpty(strqry2))
+                if (String.IsNullOrEmpty(strqry))
                 {
                     throw new Exception("A query não foi passada para a função!");
                 }
 
-                conn2 = ConfigurationManager.AppSettings["SqlServer"];
-                conn = new OleDbConnection("Provider=SQLOLEDB;" + conn2);
+                conection = ConfigurationManager.AppSettings["SqlServer"];
+                conn = new OleDbConnection("Provider=SQLOLEDB;" + conection);
 
                 conn.Open();
 
@@ -757,21 +757,21 @@ namespace DAL.Persistence
 
                 comando.CommandType = CommandType.Text;
                 comando.Connection = conn;
-                comando.CommandText = strqry2;
+                comando.CommandText = strqry;
 
                 // The reader is not closed explicitly; closing the connection in finally ends it.
-                readerA = comando.ExecuteReader();
-                if (readerA == null)
+                reader = comando.ExecuteReader();
+                if (reader == null)
                 {
                     throw new Exception("Data Reader vazio!");
                 }
-                if (!readerA.HasRows)
+                if (!reader.HasRows)
                 {
                     return null;
                 }
                 table = new DataTable();
                 // Load reads the reader to its end and builds the columns from its schema.
-                table.Load(readerA);
+                table.Load(reader);
                 return table;
             }
             catch
@@ -904,7 +904,7 @@ namespace DAL.Persistence
             OleDbConnection conn = null;
             OleDbCommand comando = null;
             int iresult = 0;
-            string conn2;
+            string conection;
             DataTable tabela;
             DataRow linha;
             try
@@ -918,8 +918,8 @@ namespace DAL.Persistence
                 comando.CommandType = CommandType.StoredProcedure;
                 comando.CommandText = NomedaProcedure;
 
-                conn2 = ConfigurationManager.AppSettings["SqlServer"];
-                conn = new OleDbConnection("Provider=SQLOLEDB;" + conn2);
+                conection = ConfigurationManager.AppSettings["SqlServer"];
+                conn = new OleDbConnection("Provider=SQLOLEDB;" + conection);
 
                 conn.Open();
 
