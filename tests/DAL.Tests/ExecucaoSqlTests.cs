@@ -9,7 +9,7 @@ using Xunit;
 namespace DAL.Tests
 {
     /// <summary>
-    /// The OLE DB jobs of GenericDAL, which read the SqlServer setting of App.config. Their rows go
+    /// The OLE DB methods of GenericDAL, which read the SqlServer setting of App.config. Their rows go
     /// into the Idioma table and are deleted before and after each test.
     /// </summary>
     public class ExecucaoSqlTests : IDisposable
@@ -27,7 +27,7 @@ namespace DAL.Tests
         {
             foreach (string descricao in new[] { Primeira, Segunda })
             {
-                foreach (object idioma in dal.ListarTodos(typeof(Idioma), "Descricao", (object)descricao))
+                foreach (object idioma in dal.ListarTodos(typeof(Idioma), "Descricao", descricao))
                 {
                     dal.Excluir(idioma);
                 }
@@ -47,7 +47,7 @@ namespace DAL.Tests
 
         private static int Contar(string descricao)
         {
-            return dal.ListarTodos(typeof(Idioma), "Descricao", (object)descricao).Count;
+            return dal.ListarTodos(typeof(Idioma), "Descricao", descricao).Count;
         }
 
         [Fact]

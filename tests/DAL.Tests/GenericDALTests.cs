@@ -11,7 +11,7 @@ using Xunit;
 namespace DAL.Tests
 {
     /// <summary>
-    /// The NHibernate jobs of GenericDAL against the started stand-in database. Each test makes
+    /// The NHibernate methods of GenericDAL against the started stand-in database. Each test makes
     /// its own rows, marked with a new Guid, and deletes them again.
     /// </summary>
     public class GenericDALTests
@@ -47,7 +47,7 @@ namespace DAL.Tests
         {
             string marca = Marca();
             Assert.True(dal.Criar(new Idioma { Descricao = marca }));
-            IList lidos = dal.ListarTodos(typeof(Idioma), "Descricao", (object)marca);
+            IList lidos = dal.ListarTodos(typeof(Idioma), "Descricao", marca);
             Assert.Single(lidos);
             dal.Excluir(lidos[0]);
         }
@@ -154,7 +154,7 @@ namespace DAL.Tests
             dal.Criar(new HistoricoDI { Descricao = descricao, Data = data.AddDays(1) });
             IList porData = dal.ListarTodos(typeof(HistoricoDI), "Descricao", descricao, "Data", data, "Id");
             Assert.Equal(historico.Id, ((HistoricoDI)Assert.Single(porData)).Id);
-            foreach (object linha in dal.ListarTodos(typeof(HistoricoDI), "Descricao", (object)descricao))
+            foreach (object linha in dal.ListarTodos(typeof(HistoricoDI), "Descricao", descricao))
             {
                 dal.Excluir(linha);
             }
